@@ -105,8 +105,9 @@ public static class Example
 	public static void MainMenu()
 	{
 		MainMenuController menu = new GameObject("MainMenuController").AddComponent<MainMenuController>();
-		menu.Musix = new GameObject("Musix").AddComponent<AudioSource>();
+		menu.Musix = Music();
 		menu.sound = new GameObject("sound").AddComponent<AudioSource>();
+		menu.sound.clipLength = 0.5f;
 		menu.MainMenu_Panel = new GameObject("MainMenu_Panel");
 		menu.Setting_Panel = Hidden("Setting_Panel", null);
 		menu.Level_Select_Panel = Hidden("Level_Select_Panel", null);
@@ -132,7 +133,7 @@ public static class Example
 	/// <summary>Scene 2, the objectives of the level picked under "Levelup".</summary>
 	public static void Objectives()
 	{
-		new GameObject("MainMenuController").AddComponent<MainMenuController>().Musix = new GameObject("Musix").AddComponent<AudioSource>();
+		new GameObject("MainMenuController").AddComponent<MainMenuController>().Musix = Music();
 		ObjectivesController objectives = new GameObject("ObjectivesController").AddComponent<ObjectivesController>();
 		objectives.Red = new Texture { name = "Red" };
 		objectives.Green = new Texture { name = "Green" };
@@ -177,6 +178,13 @@ public static class Example
 			Path("Mission" + k + "_revs", route.Reverse().Skip(1));
 		}
 		BackButton(null);
+	}
+
+	static AudioSource Music()
+	{
+		AudioSource music = new GameObject("Musix").AddComponent<AudioSource>();
+		music.loop = true;
+		return music;
 	}
 
 	static T Control<T>(string name, GameObject parent) where T : Component, new()

@@ -1,6 +1,5 @@
 // Stand-in for Unity's graphics and audio types: not Unity. Plain values that the scripts set and
 // the start shows; nothing is drawn or heard.
-using System;
 
 namespace UnityEngine
 {
@@ -60,14 +59,24 @@ namespace UnityEngine
 		public Color color;
 	}
 
+	/// <summary>Plays its clip over and over when loop is set; else it stops after clipLength seconds.</summary>
 	public class AudioSource : Component
 	{
-		public bool isPlaying { get; private set; }
+		public bool loop;
+		public float clipLength;
+		bool playing;
+		float startTime;
 
-		public void Play() { isPlaying = true; }
+		public bool isPlaying { get { return playing && (loop || Engine.time < startTime + clipLength); } }
 
-		public void Stop() { isPlaying = false; }
+		public void Play()
+		{
+			playing = true;
+			startTime = Engine.time;
+		}
 
-		public void Pause() { isPlaying = false; }
+		public void Stop() { playing = false; }
+
+		public void Pause() { playing = false; }
 	}
 }
