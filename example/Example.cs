@@ -107,7 +107,7 @@ public static class Example
 		MainMenuController menu = new GameObject("MainMenuController").AddComponent<MainMenuController>();
 		menu.Musix = Music();
 		menu.sound = new GameObject("sound").AddComponent<AudioSource>();
-		menu.sound.clipLength = 0.5f;
+		menu.sound.clipLength = 0.05f;
 		menu.MainMenu_Panel = new GameObject("MainMenu_Panel");
 		menu.Setting_Panel = Hidden("Setting_Panel", null);
 		menu.Level_Select_Panel = Hidden("Level_Select_Panel", null);
