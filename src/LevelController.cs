@@ -41,8 +41,8 @@ public class LevelController : MonoBehaviour {
 
 	public void BtnControl(int level)
 	{
-		// Picking the level already stored under "Levelup" does nothing.
-		if (PlayerPrefs.GetInt ("Levelup") == level) 
+		// Picking the level that the objectives scene already shows does nothing.
+		if (Application.loadedLevel == 2 && PlayerPrefs.GetInt ("Levelup") == level) 
 		{						
 				return;			
 		}

@@ -111,15 +111,13 @@ public class GameTests
 	[Fact]
 	public void LevelButtonLoadsItsObjectivesAndBackReturns()
 	{
-		Do("click Play", "click 1");
+		Do("click Play", "click 0");
 		Engine.Frame(null);
 		Assert.Equal(2, Application.loadedLevel);
-		Assert.Equal(1, PlayerPrefs.GetInt("Levelup"));
-		Assert.True(Shown("Level2"));
-		Assert.False(Shown("Level1"));
-		Do("click back", "click Play", "click 1");
-		Assert.Equal(0, Application.loadedLevel);
-		Do("click 0");
+		Assert.Equal(0, PlayerPrefs.GetInt("Levelup"));
+		Assert.True(Shown("Level1"));
+		Assert.False(Shown("Level2"));
+		Do("click back", "click Play", "click 0");
 		Assert.Equal(2, Application.loadedLevel);
 	}
 
@@ -133,7 +131,6 @@ public class GameTests
 	{
 		int n = level + 1;
 		PlayerPrefs.SetInt("Level", 6);
-		PlayerPrefs.SetInt("Levelup", 5);
 		PlayerPrefs.SetInt("L" + level + "Obj3", 1);
 		PlayerPrefs.SetInt("Obj", 2);
 		Do("click Play", "click " + level);
