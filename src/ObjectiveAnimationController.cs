@@ -8,7 +8,7 @@ public class ObjectiveAnimationController : MonoBehaviour {
 		
 	public GameObject play_panel;
 	public GameObject MainCamera;
-	string temp_string_name;
+	string path_name;
 	
 	void Start () {
 
@@ -23,7 +23,7 @@ public class ObjectiveAnimationController : MonoBehaviour {
 	public void makeAnimationTransition(string animation_name)
 	{
 		// Remembered so that cancel can run the matching path named with "_revs" added.
-		temp_string_name = animation_name;
+		path_name = animation_name;
 		Debug.Log (animation_name);
 		// The flight takes 10 seconds; the play panel appears after 6, while the camera is still
 		// moving.
@@ -51,13 +51,13 @@ public class ObjectiveAnimationController : MonoBehaviour {
 		{
 			StartCoroutine(HidePanel());
 			// With "Mission1" stored, the reverse path is "Mission1_revs".
-			ReverseAnimationTransition(temp_string_name+"_revs");
+			ReverseAnimationTransition(path_name+"_revs");
 		}
 	}
 
 	public void ReverseAnimationTransition(string animation_name)
 	{
-		temp_string_name = animation_name;
+		path_name = animation_name;
 		Debug.Log (animation_name);
 		iTween.MoveTo(MainCamera, iTween.Hash("path", iTweenPath.GetPath(animation_name),"time",10));
 	}
