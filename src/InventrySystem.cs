@@ -49,7 +49,7 @@ public class InventrySystem : MonoBehaviour
 	public bool UnlockLevel(int total_earn_cash,int unlock_cash)
 	{
 		
-		bool temp=false;
+		bool unlocked=false;
 		// Succeeds only when the balance covers the cost; the new balance is written, and a failed
 		// check leaves it as it was.
 		if(total_earn_cash>=unlock_cash)
@@ -57,13 +57,13 @@ public class InventrySystem : MonoBehaviour
 			// With 500 held and a cost of 300, 200 is saved.
 			total_earn_cash=total_earn_cash-unlock_cash;
 			PlayerPrefs.SetInt("cash",total_earn_cash);
-			temp=true;
+			unlocked=true;
 		}
 		else
 		{
-			temp=false;
+			unlocked=false;
 		}
-		return temp;
+		return unlocked;
 	}
 
 }
